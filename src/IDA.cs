@@ -1,0 +1,51 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace IDACSharp
+{
+    internal class IDA
+    {
+        /// <summary>
+        /// Copies the string into unmanaged ANSI memory from the global heap; nothing here frees
+        /// it, so each call keeps that allocation alive.
+        /// </summary>
+        internal static unsafe sbyte* CastStringToChar(string str)
+        {
+            // Null and empty both map to a null pointer, so callers must treat null as "no string"
+            // rather than "".
+            if (string.IsNullOrEmpty(str))
+            {
+                return null;
+            }
+
+            IntPtr ptr = Marshal.StringToHGlobalAnsi(str);
+            return (sbyte*)ptr.ToPointer();
+        }
+        /// <summary>
+        /// Reads a NUL-terminated ANSI string; a null pointer yields null.
+        /// </summary>
+        internal static unsafe string CastCharToString(sbyte* str)
+        {
+            sbyte* ptr = str;
+            return Marshal.PtrToStringAnsi((IntPtr)ptr);
+        }
+        internal static unsafe string CastCharToUnicodeString(char* str)
+        {
+            string result = Marshal.PtrToStringUni((IntPtr)str);
+            return result;
+        }
+        /// <summary>
+        /// Reads the UTF-16 pointer as ANSI bytes, so wide text ends at the first zero byte.
+        /// </summary>
+        internal static unsafe string CastCharToString(char* str)
+        {
+            char* ptr = str;
+            return Marshal.PtrToStringAnsi((IntPtr)ptr);
+        }
+        internal static unsafe string CastCharToAnsiString(sbyte* str)
+        {
+            string result = Marshal.PtrToStringAnsi((IntPtr)str);
+            return result;
+        }
+    }
+}

@@ -10,199 +10,220 @@ class Module1
 {
     [MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
     public static extern unsafe void* _getFiberPtrId();
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.Cdecl, SetLastError=true), SuppressUnmanagedCodeSecurity]
     public static extern void _amsg_exit(int p0);
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
     public static extern void __security_init_cookie();
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
     public static extern void Sleep([In] uint p0);
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.Cdecl, SetLastError=true), SuppressUnmanagedCodeSecurity]
     public static extern void ThrowModuleLoadException(string p0, Exception p1);
 
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.Cdecl, SetLastError=true), SuppressUnmanagedCodeSecurity]
     public static extern void ThrowModuleLoadException(string p0);
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.Cdecl, SetLastError=true), SuppressUnmanagedCodeSecurity]
     public static extern void InitializeNative();
 
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.Cdecl, SetLastError=true), SuppressUnmanagedCodeSecurity]
     public static extern void ThrowNestedModuleLoadException(Exception p0, Exception p1);
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.Cdecl, SetLastError=true), SuppressUnmanagedCodeSecurity]
     public static extern void RegisterModuleUninitializer(EventHandler p0);
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.Cdecl, SetLastError=true), SuppressUnmanagedCodeSecurity]
     public static extern void _cexit();
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.Cdecl, SetLastError=true), SuppressUnmanagedCodeSecurity]
     public static extern void terminate();
 
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.ThisCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
     public unsafe static extern std.locale.facet* ReleaseFacet([In] std.locale.facet* p0);
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.ThisCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
     public unsafe static extern std.ag* CopyString([Out] std.ag* p0, [In] std.ag* p1);
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.ThisCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
     public unsafe static extern void DestroyString([In] std.ag* p0);
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.ThisCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
     public unsafe static extern sbyte* GetStringChars([In] std.ag* p0);
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.Cdecl, SetLastError=true), SuppressUnmanagedCodeSecurity]
     public unsafe static extern void* @new([In] uint p0);
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.Cdecl, SetLastError=true), SuppressUnmanagedCodeSecurity]
     public unsafe static extern void delete([In] void* p0);
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.Cdecl, SetLastError=true), SuppressUnmanagedCodeSecurity]
     public unsafe static extern void FreeBlock([In] void* p0);
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.Cdecl, SetLastError=true), SuppressUnmanagedCodeSecurity]
     public static extern void LockCrt([In] int p0);
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.Cdecl, SetLastError=true), SuppressUnmanagedCodeSecurity]
     public static extern void UnlockCrt([In] int p0);
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.ThisCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
     public unsafe static extern std.exception* CopyException([Out] std.exception* p0, [In] std.exception* p1);
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.ThisCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
     public unsafe static extern void DestroyException([In] std.exception* p0);
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.Cdecl, SetLastError=true), SuppressUnmanagedCodeSecurity]
     public static extern void abort();
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.Cdecl, SetLastError=true), SuppressUnmanagedCodeSecurity]
     public unsafe static extern void* _encode_pointer([In] void* p0);
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.Cdecl, SetLastError=true), SuppressUnmanagedCodeSecurity]
     public unsafe static extern void* _decode_pointer([In] void* p0);
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.Cdecl, SetLastError=true), SuppressUnmanagedCodeSecurity]
     public unsafe static extern void* _encoded_null();
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.Cdecl, SetLastError=true), SuppressUnmanagedCodeSecurity]
     public unsafe static extern int __FrameUnwindFilter([In] _EXCEPTION_POINTERS* p0);
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.ThisCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
     public unsafe static extern std.ds* CopyDs([Out] std.ds* p0, [In] std.ds* p1);
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
     [return: MarshalAs(UnmanagedType.U1)]
     public static extern bool autoWait();
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.Cdecl, SetLastError=true), SuppressUnmanagedCodeSecurity]
     public static extern int __CxxQueryExceptionSize();
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.Cdecl, SetLastError=true), SuppressUnmanagedCodeSecurity]
     public unsafe static extern int __CxxDetectRethrow(void* p0);
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
     public unsafe static extern void qfree([In] void* p0);
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.Cdecl, SetLastError=true), SuppressUnmanagedCodeSecurity]
     public unsafe static extern void __CxxUnregisterExceptionObject([In] void* p0, int p1);
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.Cdecl, SetLastError=true), SuppressUnmanagedCodeSecurity]
     public unsafe static extern int __CxxExceptionFilter([In] void* p0, [In] void* p1, int p2, [In] void* p3);
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
     public unsafe static extern void* qalloc_or_throw([In] uint p0);
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
     public unsafe static extern void VarAssign([Out] idc_value_t* p0, [In] idc_value_t* p1);
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.Cdecl, SetLastError=true), SuppressUnmanagedCodeSecurity]
     public unsafe static extern int __CxxRegisterExceptionObject([In] void* p0, [In] void* p1);
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.ThisCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
     public unsafe static extern sbyte* GetExceptionMessage([In] std.exception* p0);
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
     public unsafe static extern sbyte* areacb_t_get_area_cmt([In] areacb_t* p0, [In] area_t* p1, [MarshalAs(UnmanagedType.U1)] bool p2);
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
     public static extern int analyze_area(uint p0, uint p1);
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
     public unsafe static extern sbyte* get_func_name(uint p0, sbyte* p1, uint p2);
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
     public static extern void del_dref(uint p0, uint p1);
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
     public unsafe static extern struc_t* get_struc(uint p0);
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
     public unsafe static extern func_t* get_next_func(uint p0);
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
     public static extern int del_cref(uint p0, uint p1, [MarshalAs(UnmanagedType.U1)] bool p2);
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
     public static extern uint get_next_cref_from(uint p0, uint p1);
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
     public static extern uint get_struc_idx(uint p0);
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
     public static extern int func_setstart(uint p0, uint p1);
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
     [return: MarshalAs(UnmanagedType.U1)]
     public static extern bool del_func(uint p0);
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
     [return: MarshalAs(UnmanagedType.U1)]
     public unsafe static extern bool netnode_check(netnode* p0, sbyte* p1, uint p2, [MarshalAs(UnmanagedType.U1)] bool p3);
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
     [return: MarshalAs(UnmanagedType.U1)]
     public static extern bool add_func(uint p0, uint p1);
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
     [return: MarshalAs(UnmanagedType.U1)]
     public unsafe static extern bool set_cmt(uint p0, sbyte* p1, [MarshalAs(UnmanagedType.U1)] bool p2);
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
     [return: MarshalAs(UnmanagedType.U1)]
     public static extern bool add_dref(uint p0, uint p1, dref_t p2);
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
     [return: MarshalAs(UnmanagedType.U1)]
     public unsafe static extern bool areacb_t_set_area_cmt([In] areacb_t* p0, [In] area_t* p1, [In] sbyte* p2, [MarshalAs(UnmanagedType.U1)] bool p3);
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
     public unsafe static extern func_t* get_func(uint p0);
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
     [return: MarshalAs(UnmanagedType.U1)]
     public static extern bool make_ascii_string(uint p0, uint p1, int p2);
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
     public static extern uint get_struc_qty();
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
     public unsafe static extern int netnode_name(uint p0, sbyte* p1, uint p2);
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
     public static extern uint get_first_struc_idx();
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
     public static extern unsafe uint get_operand_immvals(uint p0, int p1, [Out] uint* p2);
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
     public static extern uint get_func_qty();
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
     public static extern uint get_first_dref_to(uint p0);
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
     public unsafe static extern int netnode_supstr(uint p0, uint p1, sbyte* p2, uint p3, sbyte p4);
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
     [return: MarshalAs(UnmanagedType.U1)]
     public unsafe static extern bool add_func_ex([In] func_t* p0);
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
     [return: MarshalAs(UnmanagedType.U1)]
     public unsafe static extern bool get_ascii_contents(uint p0, uint p1, int p2, sbyte* p3, uint p4);
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
     public unsafe static extern void reanalyze_function([In] func_t* p0, uint p1, uint p2, [MarshalAs(UnmanagedType.U1)] bool p3);
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
     [return: MarshalAs(UnmanagedType.U1)]
     public static extern bool func_setend(uint p0, uint p1);
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
     public static extern void setFlags(uint p0, uint p1);
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
     public static extern uint get_next_dref_from(uint p0, uint p1);
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
     public unsafe static extern int get_cmt(uint p0, [MarshalAs(UnmanagedType.U1)] bool p1, sbyte* p2, uint p3);
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
     public unsafe static extern func_t* getn_func(uint p0);
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
     public static extern uint get_struc_by_idx(uint p0);
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
     [return: MarshalAs(UnmanagedType.U1)]
     public unsafe static extern bool areacb_t_update([In] areacb_t* p0, [In] area_t* p1);
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
     public static extern uint get_first_cref_from(uint p0);
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
     public static extern uint get_first_dref_from(uint p0);
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
     public unsafe static extern int get_true_segm_name([In] segment_t* p0, sbyte* p1, uint p2);
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
     public static extern uint get_max_ascii_length(uint p0, int p1, [MarshalAs(UnmanagedType.U1)] bool p2);
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
     public static extern int create_insn(uint p0);
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
     public static extern uint get_last_struc_idx();
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
     public unsafe static extern func_t* get_prev_func(uint p0);
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
     public static extern uint get_next_cref_to(uint p0, uint p1);
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
     public static extern uint get_next_struc_idx(uint p0);
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
     public static extern uint get_next_dref_to(uint p0, uint p1);
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
     public static extern int get_func_num(uint p0);
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
     [return: MarshalAs(UnmanagedType.U1)]
     public static extern bool add_cref(uint p0, uint p1, cref_t p2);
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
     public static extern uint get_flags_ex(uint p0, int p1);
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
     public unsafe static extern area_t* areacb_t_get_area([In] areacb_t* p0, uint p1);
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
     [return: MarshalAs(UnmanagedType.U1)]
     public unsafe static extern bool get_func_limits([In] func_t* p0, area_t* p1);
-    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("", EntryPoint="", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
     public static extern uint get_first_cref_to(uint p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.Cdecl, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    public unsafe static extern int msg([In] sbyte* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.Cdecl, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    public unsafe static extern void info([In] sbyte* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.Cdecl, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    public unsafe static extern void warning([In] sbyte* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [return: MarshalAs(UnmanagedType.U1)]
+    public static extern bool jumpto(uint p0, int p1);
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    public unsafe static extern sbyte* get_func_cmt([In] func_t* p0, [MarshalAs(UnmanagedType.U1)] bool p1);
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [return: MarshalAs(UnmanagedType.U1)]
+    public unsafe static extern bool set_func_cmt([In] func_t* p0, [In] sbyte* p1, [MarshalAs(UnmanagedType.U1)] bool p2);
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    public unsafe static extern void del_func_cmt([In] func_t* p0, [MarshalAs(UnmanagedType.U1)] bool p1);
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    [return: MarshalAs(UnmanagedType.U1)]
+    public unsafe static extern bool update_func([In] func_t* p0);
+    [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.StdCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
+    public unsafe static extern uint get_struc_id([In] sbyte* p0);
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool IsInDllMain()
 	{
@@ -308,6 +329,21 @@ class Module1
 		return 0;
 	}
 
+	/// <summary>
+	/// Whether per-process and native initializers exist; this build has none.
+	/// </summary>
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool lv()
+	{
+		return false;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static bool lw()
+	{
+		return false;
+	}
+
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool NeedsInitialization()
 	{
@@ -371,6 +407,14 @@ class Module1
 		lz();
 	}
 
+	internal static void lz()
+	{
+		// With no initializers to run, the per-process and native parts count as initialized.
+		gm = true;
+		go = true;
+		gn = true;
+	}
+
 	[DebuggerStepThrough]
 	internal unsafe static void InitializeUninitializer(c.LanguageSupport* this_ptr)
 	{
@@ -381,6 +425,38 @@ class Module1
 	internal static void UninitializeAppDomain()
 	{
 		_app_exit_callback();
+	}
+
+	internal unsafe static void _app_exit_callback()
+	{
+		RunExitList(ref __onexitbegin_app_domain, ref __onexitend_app_domain);
+	}
+
+	internal unsafe static void _exit_callback()
+	{
+		RunExitList(ref kk, ref kl);
+	}
+
+	/// <summary>
+	/// Calls the encoded entries from the last to the first, then frees the list.
+	/// </summary>
+	internal unsafe static void RunExitList(ref delegate*<void>* begin, ref delegate*<void>* end)
+	{
+		if (begin == null)
+		{
+			return;
+		}
+
+		delegate*<void>* first = (delegate*<void>*)_decode_pointer(begin);
+		delegate*<void>* last = (delegate*<void>*)_decode_pointer(end);
+		while (--last >= first)
+		{
+			((delegate*<void>)_decode_pointer(*last))();
+		}
+
+		Marshal.FreeHGlobal((IntPtr)first);
+		begin = null;
+		end = null;
 	}
 
 	internal unsafe static int UninitializeDefaultDomain(void* cookie)
@@ -400,6 +476,11 @@ class Module1
 			
 		go = false;
 		return 0;
+	}
+
+	internal unsafe static void mq()
+	{
+		UninitializeDefaultDomain(null);
 	}
 
 	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success), PrePrepareMethod]
@@ -452,6 +533,18 @@ class Module1
 		{
 			ThrowNestedModuleLoadException(innerException, null);
 		}
+	}
+
+	internal unsafe static void mn(c.LanguageSupport* this_ptr)
+	{
+		isDefaultDomain = AppDomain.CurrentDomain.IsDefaultAppDomain();
+		if (isDefaultDomain)
+		{
+			InitializeDefaultAppDomain(this_ptr);
+		}
+
+		InitializeUninitializer(this_ptr);
+		initialized = 1;
 	}
 
 	[DebuggerStepThrough, ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
@@ -576,6 +669,20 @@ class Module1
 		return result;
 	}
 
+	internal unsafe static int _atexit_m_appdomain(delegate*<void> pf)
+	{
+		delegate*<void>* begin = (delegate*<void>*)_decode_pointer(__onexitbegin_app_domain);
+		delegate*<void>* end = (delegate*<void>*)_decode_pointer(__onexitend_app_domain);
+		if (begin == null || end - begin >= __exit_list_size_app_domain)
+		{
+			return -1;
+		}
+
+		*end = (delegate*<void>)_encode_pointer(pf);
+		__onexitend_app_domain = (delegate*<void>*)_encode_pointer(end + 1);
+		return 0;
+	}
+
 	internal unsafe static void _AtModuleExit_m(delegate*<void> pf)
 	{
 		// Registration failure is not recoverable here, so the process aborts instead of running
@@ -649,6 +756,11 @@ class Module1
 		}
 
 		return this_ptr;
+	}
+
+	internal unsafe static void nt(std._Fac_node* this_ptr)
+	{
+		delete(ReleaseFacet(*(std.locale.facet**)((byte*)this_ptr + 4)));
 	}
 
 	internal unsafe static void RegisterFacet(std.locale.facet* x)
@@ -727,6 +839,26 @@ class Module1
 		lockHandle = (void*)0;
 
 		oa(value);
+	}
+
+	[DebuggerStepThrough]
+	internal unsafe static void oa(object value)
+	{
+		lockHandle = GCHandle.ToIntPtr(GCHandle.Alloc(value)).ToPointer();
+	}
+
+	[DebuggerStepThrough]
+	internal static object ob()
+	{
+		System.ValueType handle = GetLockHandle();
+		return (handle == null) ? null : ((GCHandle)handle).Target;
+	}
+
+	[DebuggerStepThrough]
+	internal unsafe static void oc()
+	{
+		((GCHandle)GetLockHandle()).Free();
+		lockHandle = null;
 	}
 
 	[DebuggerStepThrough]
@@ -920,6 +1052,27 @@ class Module1
 		oz(o, rhs);
 		return o;
 	}
+
+	internal unsafe static void oz(dn* o, dn* rhs)
+	{
+		// Copies the 4-byte elements into a new buffer; the count and capacity sit at offsets 4
+		// and 8, where TruncateDn and ClearDn read them.
+		int count = *(int*)((byte*)rhs + 4);
+		if (count == 0)
+		{
+			return;
+		}
+
+		int* buffer = (int*)qalloc_or_throw((uint)(count * 4));
+		for (int i = 0; i < count; i++)
+		{
+			buffer[i] = ((int*)(*(int*)rhs))[i];
+		}
+
+		*(int*)o = (int)buffer;
+		*(int*)((byte*)o + 4) = count;
+		*(int*)((byte*)o + 8) = count;
+	}
 	internal unsafe static void DestroyDn(dn* this_ptr)
 	{
 		ClearDn(this_ptr);
@@ -949,6 +1102,11 @@ class Module1
 
 		pb(o, rhs);
 		return o;
+	}
+
+	internal unsafe static void pb(dp* o, dp* rhs)
+	{
+		oz((dn*)o, (dn*)rhs);
 	}
 	internal unsafe static void DestroyDp(dp* this_ptr)
 	{
@@ -1252,6 +1410,52 @@ class Module1
 
 	[FixedAddressValueType]
 	internal static uint __exit_list_size_app_domain;
+
+	[FixedAddressValueType]
+	internal static uint __native_dllmain_reason = 4294967295U;
+
+	[FixedAddressValueType]
+	internal static uint __native_vcclrit_reason = 4294967295U;
+
+	[FixedAddressValueType]
+	internal static __enative_startup_state __native_startup_state;
+
+	/// <summary>
+	/// gm and go: per-process and native parts initialized; gn: entered; gx: native part
+	/// initialized by this module; gp: count of initialized domains.
+	/// </summary>
+	[FixedAddressValueType]
+	internal static bool gm;
+
+	[FixedAddressValueType]
+	internal static bool go;
+
+	[FixedAddressValueType]
+	internal static bool gn;
+
+	[FixedAddressValueType]
+	internal static bool gx;
+
+	[FixedAddressValueType]
+	internal static int gp;
+
+	/// <summary>
+	/// The process exit list: encoded begin and end from _initatexit_m, and its size.
+	/// </summary>
+	[FixedAddressValueType]
+	internal unsafe static delegate*<void>* kk;
+
+	[FixedAddressValueType]
+	internal unsafe static delegate*<void>* kl;
+
+	[FixedAddressValueType]
+	internal static uint kj;
+
+	/// <summary>
+	/// Head of the facet list that RegisterFacet builds and _Fac_tidy_m empties.
+	/// </summary>
+	[FixedAddressValueType]
+	internal unsafe static std._Fac_node* ix;
 
 	/// <summary>
 	/// These pointers hold encoded values from _initatexit_app_domain.

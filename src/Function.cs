@@ -99,10 +99,10 @@ namespace IDACSharp
             }
             set
             {
-                // Passes the old end, not the function start, to func_setend.
+                // Passes the function start, an address inside the half-open range, to func_setend.
                 if (*(UInt32*)((byte*)func + 4) != value)
                 {
-                    Module1.func_setend(*(UInt32*)((byte*)func + 4), value);
+                    Module1.func_setend(*(UInt32*)func, value);
                 }
 
                 *(UInt32*)((byte*)func + 4) = value;

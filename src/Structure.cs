@@ -33,9 +33,9 @@ namespace IDACSharp
         public unsafe Struct(struc_t* entity)
         {
             this.ID = (UInt32)(*(UInt32*)entity);
-            // Props is read at offset 14, which is not 4-byte aligned, and overlaps the field
-            // starting at 12.
-            this.Props = (UInt32)(*(UInt32*)((byte*)entity + 14));
+            // Props follows the member count, the members pointer and a 2-byte field, so its
+            // offset depends on the pointer size.
+            this.Props = (UInt32)(*(UInt32*)((byte*)entity + 8 + IntPtr.Size + 2));
             // The member count is at offset 4; when it is zero Members stays null, not an empty
             // list.
             if ((UInt32)(*(UInt32*)((byte*)entity + 4)) > 0)

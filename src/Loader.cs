@@ -1,14 +1,44 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.InteropServices;
 
 namespace IDACSharp
 {
     public class Loader
     {
         /// <summary>
-        /// Declared but never assigned in this class.
+        /// The plug-in's class, set by Init, and the instance it runs.
         /// </summary>
         private static System.Type loaderType;
+
+        private static ILoader loader;
+
+        [return: MarshalAs(UnmanagedType.I1)]
+        public static bool Init(String file)
+        {
+            loaderType = Assembly.LoadFrom(file).GetTypes()
+                .FirstOrDefault(t => t.IsClass && !t.IsAbstract && typeof(ILoader).IsAssignableFrom(t));
+            if (loaderType == null)
+            {
+                WriteLine("No class implementing ILoader in {0}", file);
+                return false;
+            }
+
+            loader = (ILoader)Activator.CreateInstance(loaderType);
+            return loader.Init();
+        }
+
+        public static void Start()
+        {
+            loader.Start();
+        }
+
+        public static void Term()
+        {
+            loader.Term();
+        }
 
         public static void WriteLine(String format, params object[] args)
         {

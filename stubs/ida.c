@@ -87,17 +87,21 @@ static bool read_bytes(ea_t ea, int n, uint32_t *value)
     return true;
 }
 
+static void free_func(struct func *f)
+{
+    free(f->name);
+    free(f->cmt[0]);
+    free(f->cmt[1]);
+}
+
 static void clear_database(void)
 {
     for (int i = 0; i < nchunks; i++)
         free(chunks[i].flags);
     for (int i = 0; i < ncomments; i++)
         free(comments[i].text);
-    for (int i = 0; i < nfuncs; i++) {
-        free(funcs[i].name);
-        free(funcs[i].cmt[0]);
-        free(funcs[i].cmt[1]);
-    }
+    for (int i = 0; i < nfuncs; i++)
+        free_func(&funcs[i]);
     for (int i = 0; i < nstrucs; i++) {
         free(strucs[i].members);
         free(struc_names[i]);
@@ -377,9 +381,7 @@ bool del_func(ea_t ea)
     int i = func_index(ea);
     if (i < 0)
         return false;
-    free(funcs[i].name);
-    free(funcs[i].cmt[0]);
-    free(funcs[i].cmt[1]);
+    free_func(&funcs[i]);
     memmove(&funcs[i], &funcs[i + 1], (nfuncs - i - 1) * sizeof(struct func));
     nfuncs--;
     return true;
@@ -583,8 +585,7 @@ uint32_t get_operand_immvals(ea_t ea, int n, uint32_t *v)
 {
     static const int size[] = { 1, 2, 4 };
     uint32_t *f = flags_at(ea);
-    uint32_t type = f == NULL ? 3 : (*f & DT_TYPE) >> 28;
-    if ((n != 0 && n != -1) || f == NULL || (*f & MS_CLS) != FF_DATA || type > 2)
+    if ((n != 0 && n != -1) || f == NULL || (*f & MS_CLS) != FF_DATA || (*f & DT_TYPE) >> 28 > 2)
         return 0;
-    return read_bytes(ea, size[type], v) ? 1 : 0;
+    return read_bytes(ea, size[*f >> 28], v) ? 1 : 0;
 }

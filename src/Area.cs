@@ -65,8 +65,8 @@ namespace IDACSharp
 
         public override int GetHashCode()
         {
-            // Uses reference identity, so two equal areas can give different hash codes.
-            return base.GetHashCode();
+            // Built from Start and End, the fields Equals compares.
+            return this.Start.GetHashCode() ^ this.End.GetHashCode();
         }
 
         [return: MarshalAs(UnmanagedType.I1)]

@@ -46,6 +46,7 @@ namespace IDACSharp
             if (_func != null)
             {
                 Module1.delete(func);
+                _func = null;
             }
         }
 
@@ -67,6 +68,7 @@ namespace IDACSharp
             if (_func != null)
             {
                 Module1.delete(func);
+                _func = null;
             }
         }
 
@@ -79,11 +81,14 @@ namespace IDACSharp
             }
             set
             {
-                // Tells the kernel to move the function only when the value changes, then also
-                // writes the record directly.
+                // Tells the kernel to move the function only when the value changes, and writes the
+                // record only when the kernel has moved it.
                 if (*(UInt32*)func != value)
                 {
-                    Module1.func_setstart(*(UInt32*)func, value);
+                    if (Module1.func_setstart(*(UInt32*)func, value) != 0)
+                    {
+                        return;
+                    }
                 }
 
                 *(UInt32*)func = value;
@@ -99,10 +104,14 @@ namespace IDACSharp
             }
             set
             {
-                // Passes the function start, an address inside the half-open range, to func_setend.
+                // Passes the function start, an address inside the half-open range, to func_setend,
+                // and writes the record only when the kernel has moved the end.
                 if (*(UInt32*)((byte*)func + 4) != value)
                 {
-                    Module1.func_setend(*(UInt32*)func, value);
+                    if (!Module1.func_setend(*(UInt32*)func, value))
+                    {
+                        return;
+                    }
                 }
 
                 *(UInt32*)((byte*)func + 4) = value;

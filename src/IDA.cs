@@ -35,12 +35,12 @@ namespace IDACSharp
             return result;
         }
         /// <summary>
-        /// Reads the UTF-16 pointer as ANSI bytes, so wide text ends at the first zero byte.
+        /// Reads a NUL-terminated UTF-16 string; a null pointer yields null.
         /// </summary>
         internal static unsafe string CastCharToString(char* str)
         {
             char* ptr = str;
-            return Marshal.PtrToStringAnsi((IntPtr)ptr);
+            return Marshal.PtrToStringUni((IntPtr)ptr);
         }
         internal static unsafe string CastCharToAnsiString(sbyte* str)
         {

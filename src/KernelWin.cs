@@ -31,7 +31,9 @@ namespace IDACSharp
             }
             else
             {
-                return Module1.msg((sbyte*)b_str);
+                Int32 result = Module1.msg((sbyte*)b_str);
+                Marshal.FreeHGlobal((IntPtr)b_str);
+                return result;
             }
         }
 
@@ -44,6 +46,7 @@ namespace IDACSharp
             if (b_str != null)
             {
                 Module1.info((sbyte*)b_str);
+                Marshal.FreeHGlobal((IntPtr)b_str);
             }
         }
 
@@ -56,6 +59,7 @@ namespace IDACSharp
             if (b_str != null)
             {
                 Module1.warning((sbyte*)b_str);
+                Marshal.FreeHGlobal((IntPtr)b_str);
             }
         }
 

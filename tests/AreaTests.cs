@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using IDACSharp;
 using Xunit;
 
@@ -60,6 +61,7 @@ public class AreaTests
         Assert.True(a != b);
         Assert.False(a == null);
         Assert.True((Area)null == null);
+        Assert.Single(new HashSet<Area> { a, new Area(0x10, 0x20) });
         Assert.False(a < b || a > b);
         Assert.True(new Area(0x08, 0x40) < a);
         Assert.True(new Area(0x18, 0x19) > a);

@@ -14,6 +14,8 @@ public class FunctionTests
         using (Function main = Function.FindByAddress(0x1008))
         {
             Assert.Equal(new Area(0x1000, 0x1010), main);
+            // The using block disposes it a second time.
+            main.Dispose();
         }
 
         Assert.Null(Function.FindByAddress(0x1020));
@@ -53,11 +55,14 @@ public class FunctionTests
     }
 
     [Fact]
-    public void StartAndEndMoveTheFunctionAndLeaveItsNeighbour()
+    public void StartAndEndMoveTheFunctionUnlessTheKernelRefuses()
     {
         Function sub = Function.FindByAddress(0x1010);
         sub.Start = 0x1014;
         sub.End = 0x1028;
+        sub.Start = 0x1028;
+        sub.End = 0x1034;
+        Assert.Equal(new Area(0x1014, 0x1028), sub);
         Assert.Equal(new Area(0x1014, 0x1028), Function.FindByAddress(0x1014));
         Assert.Equal(new Area(0x1000, 0x1010), Function.FindByAddress(0x1000));
         Assert.Equal(new Area(0x1030, 0x1040), Function.FindByAddress(0x1030));

@@ -333,13 +333,13 @@ class Module1
 	/// Whether per-process and native initializers exist; this build has none.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool lv()
+	internal static bool HasPerProcessInitializers()
 	{
 		return false;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static bool lw()
+	internal static bool HasNativeInitializers()
 	{
 		return false;
 	}
@@ -348,9 +348,9 @@ class Module1
 	internal static bool NeedsInitialization()
 	{
 		int ret;
-		// Because && binds tighter than ||, the startup-state check applies only to the lw()/go
-		// branch. The lv()/gm branch needs initialization whatever that state is.
-		if (lv() && gm == false || lw() && go == false && (int)__native_startup_state == 0)
+		// Because && binds tighter than ||, the startup-state check applies only to the native
+		// branch. The per-process branch needs initialization whatever that state is.
+		if (HasPerProcessInitializers() && perProcessInitialized == false || HasNativeInitializers() && nativeInitialized == false && (int)__native_startup_state == 0)
 		{
 			ret = 1;
 		}
@@ -364,7 +364,7 @@ class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool NeedsUninitialization()
 	{
-		return gn;
+		return defaultDomainEntered;
 	}
 
 	internal static void ResetInitialized()
@@ -404,15 +404,15 @@ class Module1
 	internal unsafe static void InitializeDefaultAppDomain(c.LanguageSupport* this_ptr)
 	{
 		SetHandleTarget((f*)this_ptr, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
-		lz();
+		InitializeDefaultDomain();
 	}
 
-	internal static void lz()
+	internal static void InitializeDefaultDomain()
 	{
 		// With no initializers to run, the per-process and native parts count as initialized.
-		gm = true;
-		go = true;
-		gn = true;
+		perProcessInitialized = true;
+		nativeInitialized = true;
+		defaultDomainEntered = true;
 	}
 
 	[DebuggerStepThrough]
@@ -434,7 +434,7 @@ class Module1
 
 	internal unsafe static void _exit_callback()
 	{
-		RunExitList(ref kk, ref kl);
+		RunExitList(ref __onexitbegin_m, ref __onexitend_m);
 	}
 
 	/// <summary>
@@ -462,23 +462,24 @@ class Module1
 	internal unsafe static int UninitializeDefaultDomain(void* cookie)
 	{
 		// The exit callbacks run before the flags are reset. _cexit and the startup-state reset
-		// happen only when gx was set, and gx is then cleared so a second call skips them.
+		// happen only when nativeStartupOwned was set, and it is then cleared so a second call
+		// skips them.
 		_exit_callback();
 
-		gm = false;
-		if (gx)
+		perProcessInitialized = false;
+		if (nativeStartupOwned)
 		{
 			_cexit();
 			// The native startup state goes back to 0 only after _cexit has run.
 			__native_startup_state = ((__enative_startup_state)0);
-			gx = false;
+			nativeStartupOwned = false;
 		}
 			
-		go = false;
+		nativeInitialized = false;
 		return 0;
 	}
 
-	internal unsafe static void mq()
+	internal unsafe static void UninitializeProcess()
 	{
 		UninitializeDefaultDomain(null);
 	}
@@ -494,13 +495,13 @@ class Module1
 			if (Interlocked.Exchange(ref uninitialized, 1) == 0)
 			{
 				// The counter is decremented before the app-domain callbacks run. The process-wide
-				// teardown through mq runs only when this was the last user, that is, when gp
-				// reached zero.
-				bool flag = Interlocked.Decrement(ref gp) == 0;
+				// teardown through UninitializeProcess runs only when this was the last user, that is,
+				// when domainCount reached zero.
+				bool flag = Interlocked.Decrement(ref domainCount) == 0;
 				_app_exit_callback();
 				if (flag)
 				{
-					mq();
+					UninitializeProcess();
 				}
 			}
 	
@@ -514,14 +515,14 @@ class Module1
 
 		try
 		{
-			// This mirrors ModuleExitHandler. The count taken in Initialize is dropped, and mq
-			// runs only when it reaches zero.
-			bool flag = ((Interlocked.Decrement(ref gp) == 0) ? true : false);
+			// This mirrors ModuleExitHandler. The count taken in Initialize is dropped, and
+			// UninitializeProcess runs only when it reaches zero.
+			bool flag = ((Interlocked.Decrement(ref domainCount) == 0) ? true : false);
 			UninitializeAppDomain();
 
 			if (flag)
 			{
-				mq();
+				UninitializeProcess();
 			}
 		
 		}
@@ -535,7 +536,7 @@ class Module1
 		}
 	}
 
-	internal unsafe static void mn(c.LanguageSupport* this_ptr)
+	internal unsafe static void InitializeAppDomain(c.LanguageSupport* this_ptr)
 	{
 		isDefaultDomain = AppDomain.CurrentDomain.IsDefaultAppDomain();
 		if (isDefaultDomain)
@@ -550,8 +551,8 @@ class Module1
 	[DebuggerStepThrough, ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
 	internal unsafe static void Initialize(c.LanguageSupport* this_ptr)
 	{
-		// This records whether gp was incremented, so that Cleanup decrements it only when the
-		// increment really happened.
+		// This records whether domainCount was incremented, so that Cleanup decrements it only when
+		// the increment really happened.
 		bool ready = false;
 
 		RuntimeHelpers.PrepareConstrainedRegions();
@@ -570,11 +571,11 @@ class Module1
 			}
 			finally
 			{
-				Interlocked.Increment(ref gp);
+				Interlocked.Increment(ref domainCount);
 				ready = true;
 			}
 
-			mn(this_ptr);
+			InitializeAppDomain(this_ptr);
 		}
 		catch (Exception ex)
 		{
@@ -725,10 +726,10 @@ class Module1
 
 			// This pops each node from the head of the list, reading the next link at offset 0
 			// before the node is deleted, until the list is empty.
-			while (ix != null)
+			while (facetList != null)
 			{
-				x = ix;
-				ix = *(std._Fac_node**)ix;
+				x = facetList;
+				facetList = *(std._Fac_node**)facetList;
 				DeleteFacNode(x, 1u);
 			}
 		}
@@ -742,13 +743,13 @@ class Module1
 		}
 	}
 
-	internal unsafe static void* DeleteFacNode(std._Fac_node* this_ptr, uint __unnamed001)
+	internal unsafe static void* DeleteFacNode(std._Fac_node* this_ptr, uint flags)
 	{
 
-		nt(this_ptr);
+		DestroyFacNode(this_ptr);
 		// Only bit 0 of the argument decides whether the memory is freed. The destructor through
-		// nt runs either way.
-		uint num = __unnamed001 & 1U;
+		// DestroyFacNode runs either way.
+		uint num = flags & 1U;
 
 		if (num != 0U)
 		{
@@ -758,7 +759,7 @@ class Module1
 		return this_ptr;
 	}
 
-	internal unsafe static void nt(std._Fac_node* this_ptr)
+	internal unsafe static void DestroyFacNode(std._Fac_node* this_ptr)
 	{
 		delete(ReleaseFacet(*(std.locale.facet**)((byte*)this_ptr + 4)));
 	}
@@ -767,7 +768,7 @@ class Module1
 	{
 		// The exit cleanup is registered only when the list is still empty, so it is registered
 		// once per run of the list.
-		if (ix == null)
+		if (facetList == null)
 		{
 			_AtModuleExit_m((delegate*<void>)(&_Fac_tidy_m));
 		}
@@ -782,10 +783,10 @@ class Module1
 		try
 		{
 			// If allocation returned null, the list head becomes null. Any nodes already in the
-			// list are then no longer reachable from ix.
+			// list are then no longer reachable from facetList.
 			if (ptr != null)
 			{
-				*(std._Fac_node**)ptr = ix;
+				*(std._Fac_node**)ptr = facetList;
 
 				*(std.locale.facet**)((byte*)ptr + 4) = x;
 				ptr2 = ptr;
@@ -807,7 +808,7 @@ class Module1
 				delete((void*)ptr);
 			}
 		}
-		ix = ptr2;
+		facetList = ptr2;
 	}
 
 	[SpecialName]
@@ -834,28 +835,28 @@ class Module1
 	[DebuggerStepThrough]
 	internal unsafe static void SetLockObject(object value)
 	{
-		// lockHandle is cleared before oa stores the new object, so GetLockHandle returns null
-		// until oa sets it.
+		// lockHandle is cleared before AllocLockHandle stores the new object, so GetLockHandle
+		// returns null until AllocLockHandle sets it.
 		lockHandle = (void*)0;
 
-		oa(value);
+		AllocLockHandle(value);
 	}
 
 	[DebuggerStepThrough]
-	internal unsafe static void oa(object value)
+	internal unsafe static void AllocLockHandle(object value)
 	{
 		lockHandle = GCHandle.ToIntPtr(GCHandle.Alloc(value)).ToPointer();
 	}
 
 	[DebuggerStepThrough]
-	internal static object ob()
+	internal static object GetLockObject()
 	{
 		System.ValueType handle = GetLockHandle();
 		return (handle == null) ? null : ((GCHandle)handle).Target;
 	}
 
 	[DebuggerStepThrough]
-	internal unsafe static void oc()
+	internal unsafe static void FreeLockHandle()
 	{
 		((GCHandle)GetLockHandle()).Free();
 		lockHandle = null;
@@ -865,22 +866,22 @@ class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool IsLockInitialized()
 	{
-		return (ob() != null) ? true : false;
+		return (GetLockObject() != null) ? true : false;
 	}
 
 	[DebuggerStepThrough]
 	internal unsafe static void AddLockRef()
 	{
 		// On first use this creates the lock object and resets the count, and the count then rises
-		// to 1. Each AddLockRef must be matched by one RemoveLockRef or ReleaseLockRef, because oc
-		// runs only when the count returns to exactly 0.
+		// to 1. Each AddLockRef must be matched by one RemoveLockRef or ReleaseLockRef, because
+		// FreeLockHandle runs only when the count returns to exactly 0.
 		if (IsLockInitialized() == false)
 		{
 			object value = new object();
 
 			lockHandle = (void*)0;
 
-			oa(value);
+			AllocLockHandle(value);
 			lockRefCount = 0;
 		}
 
@@ -891,60 +892,60 @@ class Module1
 	internal static void RemoveLockRef()
 	{
 		// This matches AddLockRef. Calling it more times than AddLockRef drives the count below
-		// zero, and oc then never runs again.
+		// zero, and FreeLockHandle then never runs again.
 		lockRefCount = lockRefCount - 1;
 		if (lockRefCount == 0)
 		{
-			oc();
+			FreeLockHandle();
 		}
 	}
 
 	[DebuggerStepThrough]
 	internal static void EnterLock()
 	{
-		Monitor.Enter(ob());
+		Monitor.Enter(GetLockObject());
 	}
 
 	[DebuggerStepThrough]
 	internal static void ExitLock()
 	{
-		Monitor.Exit(ob());
+		Monitor.Exit(GetLockObject());
 	}
 
 	[DebuggerStepThrough]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool TryEnterLock()
 	{
-		bool arg_24_0;
+		bool result;
 		// Unlike EnterLock, this does nothing and returns false when no lock object exists, so
 		// callers can skip locking before AddLockRef has run.
 		if (IsLockInitialized())
 		{
-			Monitor.Enter(ob());
-			arg_24_0 = true;
+			Monitor.Enter(GetLockObject());
+			result = true;
 		}
 		else
 		{
-			arg_24_0 = false;
+			result = false;
 		}
-		return arg_24_0;
+		return result;
 	}
 
 	[DebuggerStepThrough]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool TryExitLock()
 	{
-		bool arg_24_0;
+		bool result;
 		if (IsLockInitialized())
 		{
-			Monitor.Exit(ob());
-			arg_24_0 = true;
+			Monitor.Exit(GetLockObject());
+			result = true;
 		}
 		else
 		{
-			arg_24_0 = false;
+			result = false;
 		}
-		return arg_24_0;
+		return result;
 	}
 
 	[DebuggerStepThrough]
@@ -961,7 +962,7 @@ class Module1
 		lockRefCount = lockRefCount - 1;
 		if (lockRefCount == 0)
 		{
-			oc();
+			FreeLockHandle();
 		}
 	}
 
@@ -977,9 +978,9 @@ class Module1
 		{
 			IntPtr value = Marshal.AllocHGlobal(128);
 			// The pointer is stored encoded and must pass through _decode_pointer before use.
-			kk = (delegate*<void>*)_encode_pointer(value.ToPointer());
-			kl = kk;
-			kj = 32u;
+			__onexitbegin_m = (delegate*<void>*)_encode_pointer(value.ToPointer());
+			__onexitend_m = __onexitbegin_m;
+			__exit_list_size_m = 32u;
 			result = 1;
 		}
 		return result;
@@ -1017,7 +1018,7 @@ class Module1
 		IntPtr functionPointer = runtimeMethodHandle.GetFunctionPointer();
 		return (delegate*<void*>)functionPointer.ToPointer();
 	}
-	internal unsafe static void* @new(uint __unnamed000, void* _Where)
+	internal unsafe static void* @new(uint size, void* _Where)
 	{
 
 		// This is a placement allocation: it returns the caller's buffer and allocates nothing, so
@@ -1049,11 +1050,11 @@ class Module1
 
 		*(int*)((byte*)o + 8) = 0;
 
-		oz(o, rhs);
+		CopyDn(o, rhs);
 		return o;
 	}
 
-	internal unsafe static void oz(dn* o, dn* rhs)
+	internal unsafe static void CopyDn(dn* o, dn* rhs)
 	{
 		// Copies the 4-byte elements into a new buffer; the count and capacity sit at offsets 4
 		// and 8, where TruncateDn and ClearDn read them.
@@ -1100,13 +1101,13 @@ class Module1
 
 		*(int*)((byte*)o + 8) = 0;
 
-		pb(o, rhs);
+		CopyDp(o, rhs);
 		return o;
 	}
 
-	internal unsafe static void pb(dp* o, dp* rhs)
+	internal unsafe static void CopyDp(dp* o, dp* rhs)
 	{
-		oz((dn*)o, (dn*)rhs);
+		CopyDn((dn*)o, (dn*)rhs);
 	}
 	internal unsafe static void DestroyDp(dp* this_ptr)
 	{
@@ -1421,41 +1422,42 @@ class Module1
 	internal static __enative_startup_state __native_startup_state;
 
 	/// <summary>
-	/// gm and go: per-process and native parts initialized; gn: entered; gx: native part
-	/// initialized by this module; gp: count of initialized domains.
+	/// Whether the per-process and native parts are initialized, whether the default domain was
+	/// entered, whether this module initialized the native part, and the count of initialized
+	/// domains.
 	/// </summary>
 	[FixedAddressValueType]
-	internal static bool gm;
+	internal static bool perProcessInitialized;
 
 	[FixedAddressValueType]
-	internal static bool go;
+	internal static bool nativeInitialized;
 
 	[FixedAddressValueType]
-	internal static bool gn;
+	internal static bool defaultDomainEntered;
 
 	[FixedAddressValueType]
-	internal static bool gx;
+	internal static bool nativeStartupOwned;
 
 	[FixedAddressValueType]
-	internal static int gp;
+	internal static int domainCount;
 
 	/// <summary>
 	/// The process exit list: encoded begin and end from _initatexit_m, and its size.
 	/// </summary>
 	[FixedAddressValueType]
-	internal unsafe static delegate*<void>* kk;
+	internal unsafe static delegate*<void>* __onexitbegin_m;
 
 	[FixedAddressValueType]
-	internal unsafe static delegate*<void>* kl;
+	internal unsafe static delegate*<void>* __onexitend_m;
 
 	[FixedAddressValueType]
-	internal static uint kj;
+	internal static uint __exit_list_size_m;
 
 	/// <summary>
 	/// Head of the facet list that RegisterFacet builds and _Fac_tidy_m empties.
 	/// </summary>
 	[FixedAddressValueType]
-	internal unsafe static std._Fac_node* ix;
+	internal unsafe static std._Fac_node* facetList;
 
 	/// <summary>
 	/// These pointers hold encoded values from _initatexit_app_domain.

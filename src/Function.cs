@@ -63,7 +63,7 @@ namespace IDACSharp
             }
         }
 
-        private unsafe void ReleaseResouce()
+        private unsafe void ReleaseResource()
         {
             if (_func != null)
             {
@@ -280,7 +280,7 @@ namespace IDACSharp
         {
             if (disposing)
             {
-                this.ReleaseResouce();
+                this.ReleaseResource();
             }
             else
             {

@@ -120,10 +120,10 @@ namespace IDACSharp
 
         public unsafe int GetImmVals(int n, UInt32* v)
         {
-            // Reads the flag word at offset 8 of the instruction record and passes it to the
+            // Reads the instruction's address at offset 8 of the record and passes it to the
             // immediate-value query.
-            UInt32 flags = (UInt32)(*(UInt32*)((byte*)ins + 8));
-            return (int)Module1.get_operand_immvals(flags, n, v);
+            UInt32 ea = (UInt32)(*(UInt32*)((byte*)ins + 8));
+            return (int)Module1.get_operand_immvals(ea, n, v);
         }
     }
 

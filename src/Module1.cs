@@ -708,7 +708,7 @@ class Module1
 	internal unsafe static void _Fac_tidy_m()
 	{
 		std._Fac_node* x = null;
-		int ready = 0;
+		int lockNumber = 0;
 		bool flag = false;
 
 		RuntimeHelpers.PrepareConstrainedRegions();
@@ -720,7 +720,7 @@ class Module1
 			}
 			finally
 			{
-				LockCrt(ready);
+				LockCrt(lockNumber);
 				flag = true;
 			}
 
@@ -737,7 +737,7 @@ class Module1
 		{
 			if (flag)
 			{
-				UnlockCrt(ready);
+				UnlockCrt(lockNumber);
 			}
 
 		}

@@ -77,7 +77,7 @@ namespace IDACSharp
             get
             {
                 // The start address is the first 4 bytes of the native record.
-                return (UInt32)(*(UInt32*)func);
+                return *(UInt32*)func;
             }
             set
             {
@@ -100,7 +100,7 @@ namespace IDACSharp
             get
             {
                 // The end address sits at byte offset 4.
-                return (UInt32)(*(UInt32*)((byte*)func + 4));
+                return *(UInt32*)((byte*)func + 4);
             }
             set
             {
@@ -243,8 +243,8 @@ namespace IDACSharp
 
         public static int IndexOf(UInt32 ea)
         {
-            // The kernel's result is cast to int, so an all-ones "not found" value reads as -1.
-            return (int)Module1.get_func_num(ea);
+            // The kernel gives -1 when no function holds ea.
+            return Module1.get_func_num(ea);
         }
 
         public static unsafe Function GetPrev(UInt32 ea)

@@ -122,7 +122,7 @@ namespace IDACSharp
         {
             // Reads the instruction's address at offset 8 of the record and passes it to the
             // immediate-value query.
-            UInt32 ea = (UInt32)(*(UInt32*)((byte*)ins + 8));
+            UInt32 ea = *(UInt32*)((byte*)ins + 8);
             return (int)Module1.get_operand_immvals(ea, n, v);
         }
     }

@@ -31,7 +31,7 @@ namespace IDACSharp
             }
             else
             {
-                Int32 result = Module1.msg((sbyte*)b_str);
+                Int32 result = Module1.msg(b_str);
                 Marshal.FreeHGlobal((IntPtr)b_str);
                 return result;
             }
@@ -45,7 +45,7 @@ namespace IDACSharp
             sbyte* b_str = IDA.CastStringToChar(str);
             if (b_str != null)
             {
-                Module1.info((sbyte*)b_str);
+                Module1.info(b_str);
                 Marshal.FreeHGlobal((IntPtr)b_str);
             }
         }
@@ -58,7 +58,7 @@ namespace IDACSharp
             sbyte* b_str = IDA.CastStringToChar(str);
             if (b_str != null)
             {
-                Module1.warning((sbyte*)b_str);
+                Module1.warning(b_str);
                 Marshal.FreeHGlobal((IntPtr)b_str);
             }
         }

@@ -240,20 +240,20 @@ class Module1
 		}
 
 
-		return (sbyte)ret != 0;
+		return ret != 0;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool IsInProcessAttach()
 	{
 		// This only compares against reason 1, so IsInDllMain can be true while this is false.
-		return (sbyte)((__native_dllmain_reason == 1U) ? 1 : 0) != 0;
+		return __native_dllmain_reason == 1U;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool IsInProcessDetach()
 	{
-		return (sbyte)((__native_dllmain_reason == 0U) ? 1 : 0) != 0;
+		return __native_dllmain_reason == 0U;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -271,7 +271,7 @@ class Module1
 			ret = 1;
 		}
 
-	return	(sbyte)ret != 0;
+	return ret != 0;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -291,7 +291,7 @@ class Module1
 			ret = 1;
 		}
 
-		if ((sbyte)ret == 0)
+		if (ret == 0)
 		{
 			return true;
 		}
@@ -305,12 +305,12 @@ class Module1
 			ret = 1;
 		}
 
-		if ((sbyte)ret != 0)
+		if (ret != 0)
 		{
 			return true;
 		}
 
-		if ((sbyte)((__native_dllmain_reason == 1U) ? 1 : 0) == 0 && (sbyte)((__native_dllmain_reason == 0U) ? 1 : 0) == 0)
+		if (__native_dllmain_reason != 1U && __native_dllmain_reason != 0U)
 		{
 			ret = 1;
 		}
@@ -319,7 +319,7 @@ class Module1
 			ret = 0;
 		}
 
-		return (sbyte)ret != 0;
+		return ret != 0;
 		
 	}
 
@@ -358,7 +358,7 @@ class Module1
 		{
 			ret = 0;
 		}
-		return (sbyte)ret != 0;
+		return ret != 0;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -517,7 +517,7 @@ class Module1
 		{
 			// This mirrors ModuleExitHandler. The count taken in Initialize is dropped, and
 			// UninitializeProcess runs only when it reaches zero.
-			bool flag = ((Interlocked.Decrement(ref domainCount) == 0) ? true : false);
+			bool flag = Interlocked.Decrement(ref domainCount) == 0;
 			UninitializeAppDomain();
 
 			if (flag)
@@ -837,7 +837,7 @@ class Module1
 	{
 		// lockHandle is cleared before AllocLockHandle stores the new object, so GetLockHandle
 		// returns null until AllocLockHandle sets it.
-		lockHandle = (void*)0;
+		lockHandle = null;
 
 		AllocLockHandle(value);
 	}
@@ -866,7 +866,7 @@ class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool IsLockInitialized()
 	{
-		return (GetLockObject() != null) ? true : false;
+		return GetLockObject() != null;
 	}
 
 	[DebuggerStepThrough]
@@ -879,7 +879,7 @@ class Module1
 		{
 			object value = new object();
 
-			lockHandle = (void*)0;
+			lockHandle = null;
 
 			AllocLockHandle(value);
 			lockRefCount = 0;

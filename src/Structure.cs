@@ -16,11 +16,11 @@ namespace IDACSharp
         /// </summary>
         public unsafe Member(member_t* entity)
         {
-            this.ID = (UInt32)(*(UInt32*)entity);
-            this.Start = (UInt32)(*(UInt32*)((byte*)entity + 4));
-            this.End = (UInt32)(*(UInt32*)((byte*)entity + 8));
-            this.Flag = (UInt32)(*(UInt32*)((byte*)entity + 12));
-            this.Props = (UInt32)(*(UInt32*)((byte*)entity + 16));
+            this.ID = *(UInt32*)entity;
+            this.Start = *(UInt32*)((byte*)entity + 4);
+            this.End = *(UInt32*)((byte*)entity + 8);
+            this.Flag = *(UInt32*)((byte*)entity + 12);
+            this.Props = *(UInt32*)((byte*)entity + 16);
         }
     }
 
@@ -32,16 +32,16 @@ namespace IDACSharp
 
         public unsafe Struct(struc_t* entity)
         {
-            this.ID = (UInt32)(*(UInt32*)entity);
+            this.ID = *(UInt32*)entity;
             // Props follows the member count, the members pointer and a 2-byte field, so its
             // offset depends on the pointer size.
-            this.Props = (UInt32)(*(UInt32*)((byte*)entity + 8 + IntPtr.Size + 2));
+            this.Props = *(UInt32*)((byte*)entity + 8 + IntPtr.Size + 2);
             // The member count is at offset 4; when it is zero Members stays null, not an empty
             // list.
-            if ((UInt32)(*(UInt32*)((byte*)entity + 4)) > 0)
+            if (*(UInt32*)((byte*)entity + 4) > 0)
             {
                 this.Members = new List<Member>();
-                for (UInt32 i = 0; i < ((UInt32)(*(UInt32*)((byte*)entity + 4))); i++)
+                for (UInt32 i = 0; i < *(UInt32*)((byte*)entity + 4); i++)
                 {
                     // The member array pointer is at offset 8, stepped 20 bytes per member to
                     // match the Member layout.
@@ -67,8 +67,7 @@ namespace IDACSharp
 
         public static UInt32 TotalCount()
         {
-            // The kernel's count is cast to uint unchanged.
-            return (UInt32)Module1.get_struc_qty();
+            return Module1.get_struc_qty();
         }
 
         public static UInt32 GetFirstStructIndex()

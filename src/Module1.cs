@@ -36,11 +36,11 @@ class Module1
     [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.ThisCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
     public unsafe static extern std.locale.facet* ReleaseFacet([In] std.locale.facet* p0);
     [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.ThisCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
-    public unsafe static extern std.ag* CopyString([Out] std.ag* p0, [In] std.ag* p1);
+    public unsafe static extern std.basic_string* CopyString([Out] std.basic_string* p0, [In] std.basic_string* p1);
     [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.ThisCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
-    public unsafe static extern void DestroyString([In] std.ag* p0);
+    public unsafe static extern void DestroyString([In] std.basic_string* p0);
     [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.ThisCall, SetLastError=true), SuppressUnmanagedCodeSecurity]
-    public unsafe static extern sbyte* GetStringChars([In] std.ag* p0);
+    public unsafe static extern sbyte* GetStringChars([In] std.basic_string* p0);
     [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.Cdecl, SetLastError=true), SuppressUnmanagedCodeSecurity]
     public unsafe static extern void* @new([In] uint p0);
     [MethodImpl(MethodImplOptions.Unmanaged), DllImport("ida", CallingConvention=CallingConvention.Cdecl, SetLastError=true), SuppressUnmanagedCodeSecurity]
@@ -403,7 +403,7 @@ class Module1
 
 	internal unsafe static void InitializeDefaultAppDomain(c.LanguageSupport* this_ptr)
 	{
-		SetHandleTarget((f*)this_ptr, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+		SetHandleTarget((gcroot*)this_ptr, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
 		InitializeDefaultDomain();
 	}
 
@@ -418,7 +418,7 @@ class Module1
 	[DebuggerStepThrough]
 	internal unsafe static void InitializeUninitializer(c.LanguageSupport* this_ptr)
 	{
-		SetHandleTarget((f*)this_ptr, "The C++ module failed to load during registration for the unload events.\n");
+		SetHandleTarget((gcroot*)this_ptr, "The C++ module failed to load during registration for the unload events.\n");
 		RegisterModuleUninitializer(new EventHandler(ModuleExitHandler));
 	}
 
@@ -560,7 +560,7 @@ class Module1
 		{
 			// The handle target holds the message used if loading fails. Later steps overwrite it
 			// with a more specific text, and GetHandleTarget reads whatever the last step set.
-			SetHandleTarget((f*)this_ptr, "The C++ module failed to load.\n");
+			SetHandleTarget((gcroot*)this_ptr, "The C++ module failed to load.\n");
 
 			// The increment and the flag sit in a finally block of a constrained region, so a
 			// thread abort cannot separate them. Otherwise the count and ready could disagree and
@@ -585,7 +585,7 @@ class Module1
 			}
 			// ThrowModuleLoadException is called after cleanup, with the message from the last
 			// step that set the handle target.
-			ThrowModuleLoadException(GetHandleTarget((f*)this_ptr), ex);
+			ThrowModuleLoadException(GetHandleTarget((gcroot*)this_ptr), ex);
 		}
 		catch
 		{
@@ -593,23 +593,23 @@ class Module1
 			{
 				Cleanup(this_ptr, null);
 			}
-			ThrowModuleLoadException(GetHandleTarget((f*)this_ptr), (Exception)null);
+			ThrowModuleLoadException(GetHandleTarget((gcroot*)this_ptr), (Exception)null);
 		}
 	}
 
 	internal unsafe static c.LanguageSupport* ConstructLanguageSupport(c.LanguageSupport* this_ptr)
 	{
-		AllocHandle((f*)this_ptr);
+		AllocHandle((gcroot*)this_ptr);
 		return this_ptr;
 	}
 
 	internal unsafe static void DestroyLanguageSupport(c.LanguageSupport* this_ptr)
 	{
-		FreeHandle((f*)this_ptr);
+		FreeHandle((gcroot*)this_ptr);
 	}
 
 	[DebuggerStepThrough]
-	internal unsafe static f* AllocHandle(f* pMeta)
+	internal unsafe static gcroot* AllocHandle(gcroot* pMeta)
 	{
 		// The handle starts with no target, and SetHandleTarget fills it in later. Its value is
 		// stored truncated to 32 bits in the first int of pMeta, so this layout assumes a 32-bit
@@ -620,7 +620,7 @@ class Module1
 	}
 
 	[DebuggerStepThrough]
-	internal unsafe static void FreeHandle(f* pMeta)
+	internal unsafe static void FreeHandle(gcroot* pMeta)
 	{
 
 		// This reads back the 32-bit value written by AllocHandle. The slot is zeroed after Free,
@@ -632,7 +632,7 @@ class Module1
 	}
 
 	[DebuggerStepThrough]
-	internal unsafe static f* SetHandleTarget(f* pMeta, string expression)
+	internal unsafe static gcroot* SetHandleTarget(gcroot* pMeta, string expression)
 	{
 		IntPtr value = new IntPtr(*(int*)pMeta);
 		GCHandle gCHandle = (GCHandle)value;
@@ -641,7 +641,7 @@ class Module1
 		return pMeta;
 	}
 
-	internal unsafe static string GetHandleTarget(f* pMeta)
+	internal unsafe static string GetHandleTarget(gcroot* pMeta)
 	{
 		IntPtr value = new IntPtr(*(int*)pMeta);
 		GCHandle gCHandle = (GCHandle)value;
@@ -660,13 +660,13 @@ class Module1
 	{
 		// The string member starts 12 bytes into the exception object, after the base part. This
 		// offset must match the native layout.
-		sbyte* result = GetStringChars((std.ag*)((byte*)this_ptr + 12));
+		sbyte* result = GetStringChars((std.basic_string*)((byte*)this_ptr + 12));
 		return result;
 	}
 
 	internal unsafe static sbyte* RuntimeErrorWhat(std.runtime_error* this_ptr)
 	{
-		sbyte* result = GetStringChars((std.ag*)((byte*)this_ptr + 12));
+		sbyte* result = GetStringChars((std.basic_string*)((byte*)this_ptr + 12));
 		return result;
 	}
 

@@ -14,7 +14,7 @@ public struct idc_value_t { }
 public struct dn { }
 public struct dp { }
 public struct cy { }
-public struct f { }
+public struct gcroot { }
 public struct _EXCEPTION_POINTERS { }
 public enum cref_t { }
 public enum dref_t { }
@@ -26,7 +26,7 @@ namespace std
     {
         public struct facet { }
     }
-    public struct ag { }
+    public struct basic_string { }
     public struct exception { }
     public struct ds { }
     public struct _Container_base_aux { }

@@ -26,26 +26,22 @@ namespace IDACSharp
         /// </summary>
         internal static unsafe string CastCharToString(sbyte* str)
         {
-            sbyte* ptr = str;
-            return Marshal.PtrToStringAnsi((IntPtr)ptr);
+            return Marshal.PtrToStringAnsi((IntPtr)str);
         }
         internal static unsafe string CastCharToUnicodeString(char* str)
         {
-            string result = Marshal.PtrToStringUni((IntPtr)str);
-            return result;
+            return Marshal.PtrToStringUni((IntPtr)str);
         }
         /// <summary>
         /// Reads a NUL-terminated UTF-16 string; a null pointer yields null.
         /// </summary>
         internal static unsafe string CastCharToString(char* str)
         {
-            char* ptr = str;
-            return Marshal.PtrToStringUni((IntPtr)ptr);
+            return Marshal.PtrToStringUni((IntPtr)str);
         }
         internal static unsafe string CastCharToAnsiString(sbyte* str)
         {
-            string result = Marshal.PtrToStringAnsi((IntPtr)str);
-            return result;
+            return Marshal.PtrToStringAnsi((IntPtr)str);
         }
     }
 }

@@ -20,9 +20,7 @@ namespace IDACSharp
         /// </summary>
         public override string ToString()
         {
-            StringBuilder sb = null;
-
-            sb = new StringBuilder();
+            StringBuilder sb = new StringBuilder();
             sb.AppendFormat("{0}={1}", "id", id);
             sb.AppendLine();
             sb.AppendFormat("{0}={1}", "cm", cm);

@@ -660,14 +660,12 @@ class Module1
 	{
 		// The string member starts 12 bytes into the exception object, after the base part. This
 		// offset must match the native layout.
-		sbyte* result = GetStringChars((std.basic_string*)((byte*)this_ptr + 12));
-		return result;
+		return GetStringChars((std.basic_string*)((byte*)this_ptr + 12));
 	}
 
 	internal unsafe static sbyte* RuntimeErrorWhat(std.runtime_error* this_ptr)
 	{
-		sbyte* result = GetStringChars((std.basic_string*)((byte*)this_ptr + 12));
-		return result;
+		return GetStringChars((std.basic_string*)((byte*)this_ptr + 12));
 	}
 
 	internal unsafe static int _atexit_m_appdomain(delegate*<void> pf)
@@ -749,9 +747,7 @@ class Module1
 		DestroyFacNode(this_ptr);
 		// Only bit 0 of the argument decides whether the memory is freed. The destructor through
 		// DestroyFacNode runs either way.
-		uint num = flags & 1U;
-
-		if (num != 0U)
+		if ((flags & 1U) != 0U)
 		{
 			delete((void*)this_ptr);
 		}
@@ -1023,9 +1019,7 @@ class Module1
 
 		// This is a placement allocation: it returns the caller's buffer and allocates nothing, so
 		// the size is ignored.
-		void* ptr = _Where;
-
-		return ptr;
+		return _Where;
 	}
 	[SpecialName]
 	internal unsafe static cy* AssignCy(cy* o, cy* rhs)

@@ -1,7 +1,7 @@
 /*
  * A plain stand-in for the disassembler's kernel, which these machines lack. It is not the
  * kernel: it decodes no instruction set and analyses nothing. It holds a small database read
- * from a text file by open_database and exports only the calls that the library's jobs reach.
+ * from a text file by open_database and exports only the calls that the library makes.
  *
  * Database format: plain text, one record a line, numbers in hex, '#' starts a comment.
  *   bytes EA B0 B1 ...            bytes loaded from EA on
